@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Finish : MonoBehaviour
+{
+    public GameObject gameComplete;
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.transform.root.CompareTag("Player"))
+        {
+            // Nearly zero freezes play, and GameMenu's Escape check treats any scale below 0.1 as
+            // paused.
+            Time.timeScale = 0.000000001f;
+            gameComplete.SetActive(true);
+            if (AdsManager.Instance)
+            {
+                AdsManager.Instance.ShowAds(Location.MissionEnd);
+            }
+        }
+    }
+}
