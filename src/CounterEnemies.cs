@@ -89,6 +89,11 @@ public class CounterEnemies : MonoBehaviour
             EventManager.instance.EnemyTextUp();
             AudioEffects.instance.source.clip = endMissionAudio;
             AudioEffects.instance.source.Play();
+            MiniMap miniMap = FindObjectOfType<MiniMap>();
+            if (miniMap)
+            {
+                miniMap.SetNextSector();
+            }
             enemiesAreKilled = false;
         }
     }
