@@ -52,19 +52,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        private bool isEnabled = true;
-
-        public bool enabled
-        {
-            get { return isEnabled; }
-            set
-            {
-                bool wasEnabled = isEnabled;
-                isEnabled = value;
-                if (value && !wasEnabled && awoken && gameObject.activeInHierarchy)
-                    Host.Send(this, "OnEnable");
-            }
-        }
+        public bool enabled { get; set; } = true;
     }
 
     public class MonoBehaviour : Behaviour

@@ -40,11 +40,6 @@ namespace UnityEngine
                 Host.Wake(this);
         }
 
-        internal void SetActiveQuietly(bool value)
-        {
-            active = value;
-        }
-
         internal Component Attach(Type type)
         {
             var component = (Component)Activator.CreateInstance(type);

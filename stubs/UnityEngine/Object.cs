@@ -69,7 +69,7 @@ namespace UnityEngine
         {
             var copy = new GameObject(original.name);
             copy.tag = original.tag;
-            copy.SetActiveQuietly(original.activeSelf);
+            copy.SetActive(original.activeSelf);
             copy.transform.SetParent(parent);
             copy.transform.position = original.transform.position + offset;
             copy.transform.rotation = original.transform.rotation;
