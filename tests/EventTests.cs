@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CoverShooter;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -161,11 +162,11 @@ public class EventTests : SceneTest
         CharacterHealth player = Character("Player");
         GameObject sector = Sector(player, out GameObject menu);
         CheckAAG checkAAG = Obj("CheckAAG").AddComponent<CheckAAG>();
-        checkAAG.AAG = new System.Collections.Generic.List<AAG> { ExplosionTests.Gun(Obj("Battery")) };
+        checkAAG.AAG = new List<AAG> { ExplosionTests.Gun(Obj("Battery")) };
         checkAAG.sector = sector;
         checkAAG.menuGui = menu;
         CheckIsland island = Obj("CheckIsland").AddComponent<CheckIsland>();
-        island.enemies = new System.Collections.Generic.List<CharacterMotor> { Character("Enemy").GetComponent<CharacterMotor>() };
+        island.enemies = new List<CharacterMotor> { Character("Enemy").GetComponent<CharacterMotor>() };
         island.sector = sector;
         island.menuGui = menu;
 
@@ -210,9 +211,9 @@ public class EventTests : SceneTest
         AAG gun = ExplosionTests.Gun(Obj("Battery"));
         CharacterHealth enemy = Character("Enemy");
         CheckAAG checkAAG = Obj("CheckAAG").AddComponent<CheckAAG>();
-        checkAAG.AAG = new System.Collections.Generic.List<AAG> { gun };
+        checkAAG.AAG = new List<AAG> { gun };
         CheckIsland island = Obj("CheckIsland").AddComponent<CheckIsland>();
-        island.enemies = new System.Collections.Generic.List<CharacterMotor> { enemy.GetComponent<CharacterMotor>() };
+        island.enemies = new List<CharacterMotor> { enemy.GetComponent<CharacterMotor>() };
         CheckCisternSecond cisterns = Obj("CheckCistern").AddComponent<CheckCisternSecond>();
         checkAAG.sector = island.sector = cisterns.sector = sector;
         Component[] checks = { checkAAG, island, cisterns };
