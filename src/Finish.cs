@@ -8,8 +8,8 @@ public class Finish : MonoBehaviour
     {
         if (other.transform.root.CompareTag("Player"))
         {
-            // Nearly zero freezes play, and GameMenu's Escape check treats any scale below 0.1 as
-            // paused.
+            // Nearly zero freezes play, and GameMenu's Escape leaves play frozen at any scale below
+            // 0.1 while its pause screen is hidden.
             Time.timeScale = 0.000000001f;
             gameComplete.SetActive(true);
             if (AdsManager.Instance)

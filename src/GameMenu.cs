@@ -45,7 +45,7 @@ public class GameMenu : MonoBehaviour
 
     public void OnBtnPause()
     {
-        // Not zero, but still under the 0.1 threshold that Update reads as paused.
+        // Not zero, but still under the 0.1 threshold that Update reads as frozen.
         Time.timeScale = 0.000000001f;
         pauseGui.SetActive(true);
     }
@@ -54,12 +54,13 @@ public class GameMenu : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Escape toggles between pause and resume, using the time scale as the pause state.
-            if (Time.timeScale < 0.1f)
+            // Escape toggles between pause and resume; play frozen without the pause screen (the
+            // mission is complete) stays frozen.
+            if (pauseGui.activeSelf)
             {
                 OnBtnContinue();
             }
-            else
+            else if (Time.timeScale >= 0.1f)
             {
                 OnBtnPause();
             }

@@ -124,9 +124,15 @@ public class EventTests : SceneTest
         Obj("Ads").AddComponent<AdsManager>();
         Finish finish = Obj("Finish").AddComponent<Finish>();
         finish.gameComplete = Hidden("GameComplete");
+        GameMenu menu = Obj("GameMenu").AddComponent<GameMenu>();
+        menu.pauseGui = Hidden("Pause");
         Enter(finish, Character("Player"));
         Assert.True(Time.timeScale < 0.1f && finish.gameComplete.activeSelf);
         Assert.Equal(new[] { "MissionEnd" }, Advertisement.shown);
+
+        Host.PressKey(KeyCode.Escape);
+        Host.Frame();
+        Assert.True(Time.timeScale < 0.1f && !menu.pauseGui.activeSelf);
     }
 
     [Fact]
