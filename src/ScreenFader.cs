@@ -36,13 +36,11 @@ public class ScreenFader : MonoBehaviour
     {
         if (up)
         {
-			// Lerp clamps t to 1, so with fadeSpeed 1.5 the target is reached once Time.time
-			// passes about 0.67 s.
-			image.color = Color32.Lerp(image.color, colorBlack, fadeSpeed * Time.time);
+			image.color = Color.Lerp(image.color, colorBlack, fadeSpeed * Time.deltaTime);
         }
         else
         {
-			image.color = Color32.Lerp(image.color, colorWhite, fadeSpeed * Time.time);
+			image.color = Color.Lerp(image.color, colorWhite, fadeSpeed * Time.deltaTime);
 			if (image.color.a <= 0.01f)
             {
                 // When no scene name is set, the logo just stays transparent.

@@ -12,7 +12,6 @@ public class MenuTests : SceneTest
         logo.AddComponent<Image>();
         ScreenFader fader = logo.AddComponent<ScreenFader>();
         fader.nextLevelName = nextLevelName;
-        fader.showLogoDelay = 1;
         logo.SetActive(true);
         return fader;
     }
@@ -21,11 +20,15 @@ public class MenuTests : SceneTest
     public void LogoFadesInThenOutAndLoadsTheNextLevel()
     {
         Image image = Logo("Menu").GetComponent<Image>();
-        Host.Run(0.9f);
-        Assert.Equal(1f, image.color.a);
-        Assert.Empty(Host.LoadedScenes);
+        Host.Run(0.3f);
+        Assert.InRange(image.color.a, 0.1f, 0.9f);
+        Host.Run(4.6f);
+        Assert.True(image.color.a > 0.99f);
 
         Host.Run(0.3f);
+        Assert.InRange(image.color.a, 0.5f, 0.99f);
+        Assert.Empty(Host.LoadedScenes);
+        Host.Run(3f);
         Assert.Equal(new[] { "Menu" }, Host.LoadedScenes);
     }
 
@@ -33,8 +36,8 @@ public class MenuTests : SceneTest
     public void LogoWithoutANextLevelStaysTransparent()
     {
         Image image = Logo("").GetComponent<Image>();
-        Host.Run(1.5f);
-        Assert.Equal(0f, image.color.a);
+        Host.Run(9f);
+        Assert.True(image.color.a <= 0.01f);
         Assert.Empty(Host.LoadedScenes);
     }
 

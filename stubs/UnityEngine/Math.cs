@@ -130,6 +130,12 @@ namespace UnityEngine
             this.a = a;
         }
 
+        public static Color Lerp(Color from, Color to, float t)
+        {
+            t = Math.Clamp(t, 0, 1);
+            return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
+        }
+
         public static Color green { get { return new Color(0, 1, 0); } }
         public static Color blue { get { return new Color(0, 0, 1); } }
     }
@@ -144,17 +150,6 @@ namespace UnityEngine
             this.g = g;
             this.b = b;
             this.a = a;
-        }
-
-        public static Color32 Lerp(Color32 from, Color32 to, float t)
-        {
-            t = Math.Clamp(t, 0, 1);
-            return new Color32(Mix(from.r, to.r, t), Mix(from.g, to.g, t), Mix(from.b, to.b, t), Mix(from.a, to.a, t));
-        }
-
-        private static byte Mix(byte from, byte to, float t)
-        {
-            return (byte)(from + (to - from) * t);
         }
 
         private static byte Byte(float f)
