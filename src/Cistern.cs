@@ -34,12 +34,15 @@ public class Cistern : MonoBehaviour {
     public void TakeDamage()
     {
         currentHPTank--;
-        if (currentHPTank == 0 && !isCanisterExplosion)
+        if (currentHPTank == 0 && !expl)
         {
-            isCanisterExplosion = true;
-            EventManager.instance.CisternExpl = true;
+            if (!isCanisterExplosion)
+            {
+                isCanisterExplosion = true;
+                EventManager.instance.CisternExpl = true;
+                DestroingEvents();
+            }
             Boom();
-            DestroingEvents();
         }
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using CoverShooter;
 
@@ -7,28 +8,32 @@ public class FlameDamage : MonoBehaviour {
     public float timeDamage;
     public float damage;
     public AudioClip Sound;
-    float currentTime;
+    Dictionary<CharacterHealth, float> currentTime = new Dictionary<CharacterHealth, float>();
 
     /// <summary>
-    /// Only the last collider to enter is tracked. Setting the timer to full makes the first tick
+    /// Each character that enters has its own timer. Setting the timer to full makes the first tick
     /// inside deal damage straight away.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
         ch = other.GetComponent<CharacterHealth>();
-        currentTime = timeDamage;
+        if (ch != null)
+        {
+            currentTime[ch] = timeDamage;
+        }
     }
 
     void OnTriggerStay(Collider other)
     {
-        if (ch != null)
+        ch = other.GetComponent<CharacterHealth>();
+        if (ch != null && currentTime.ContainsKey(ch))
         {
-            currentTime += Time.deltaTime;
-            if (currentTime >= timeDamage)
+            currentTime[ch] += Time.deltaTime;
+            if (currentTime[ch] >= timeDamage)
             {
                 ch.Deal(damage);
                 AudioSource.PlayClipAtPoint(Sound, transform.position);
-                currentTime = 0f;
+                currentTime[ch] = 0f;
             }
         }
     }

@@ -44,7 +44,7 @@ public class ExplosionTests : SceneTest
     {
         EventManager em = Events();
         CharacterHealth player = Character("Player", 12), enemy = Character("Enemy", 2);
-        Cistern first = MakeCistern(0), second = MakeCistern(8);
+        Cistern first = MakeCistern(0), second = MakeCistern(8), far = MakeCistern(40);
         Obj("Event_Tap_1");
         Obj("Event_Tap_3");
         Host.Frame();
@@ -55,11 +55,11 @@ public class ExplosionTests : SceneTest
         Assert.True(em.CisternExpl);
         Assert.True(first.GetComponent<AudioSource>().isPlaying && first.flame.activeSelf);
         Assert.NotNull(first.flame.GetComponent<DestroyByTime>());
-        Assert.Equal(3, Count("CisternWreck"));
+        Assert.Equal(4, Count("CisternWreck"));
         Assert.Equal(70, enemy.Health);
         Assert.Equal(100, player.Health);
         Host.Frame();
-        Assert.Equal(1, Count("Tank"));
+        Assert.Equal(2, Count("Tank"));
         Assert.False(first.waterFaucet);
         Assert.True(GameObject.Find("Event_Tap_1") == null && GameObject.Find("Event_Tap_3") == null);
 
@@ -72,6 +72,10 @@ public class ExplosionTests : SceneTest
         Host.Run(2.6f);
         Assert.False(first);
         Assert.True(second);
+
+        far.TakeDamage();
+        far.TakeDamage();
+        Assert.True(far.GetComponent<AudioSource>().isPlaying && far.flame.activeSelf);
     }
 
     private static Bombs Bomb()
@@ -209,6 +213,27 @@ public class ExplosionTests : SceneTest
                 Assert.Equal(90, player.Health);
         }
         Assert.Equal(80, player.Health);
+
+        CharacterHealth enemy = Character("Enemy");
+        GameObject crate = Obj("Crate");
+        crate.AddComponent<Collider>();
+        Enter(fire, enemy);
+        Enter(fire, crate.transform);
+        for (int i = 1; i <= 50; i++)
+        {
+            Host.Frame();
+            Send(fire, "OnTriggerStay", player);
+            Send(fire, "OnTriggerStay", enemy);
+            Send(fire, "OnTriggerStay", crate.transform);
+        }
+        Assert.Equal(70, player.Health);
+        Assert.Equal(90, enemy.Health);
+        for (int i = 1; i <= 50; i++)
+        {
+            Host.Frame();
+            Send(fire, "OnTriggerStay", crate.transform);
+        }
+        Assert.Equal(70, player.Health);
     }
 
     [Fact]
