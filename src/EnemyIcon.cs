@@ -50,8 +50,8 @@ public class EnemyIcon : MonoBehaviour
     {
         yield return new WaitForSeconds(0.1f);
 
-        indicatorFar = Instantiate(iconPrefabFar, Vector3.zero, Quaternion.identity) as GameObject;
-        indicatorNear = Instantiate(iconPrefabNear, Vector3.zero, Quaternion.identity) as GameObject;
+        indicatorFar = Instantiate(iconPrefabFar, Vector3.zero, Quaternion.identity);
+        indicatorNear = Instantiate(iconPrefabNear, Vector3.zero, Quaternion.identity);
 
         m_transformIndicatorFar = indicatorFar.transform;
         m_transformIndicatorNear = indicatorNear.transform;

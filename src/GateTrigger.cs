@@ -30,7 +30,7 @@ public class GateTrigger : MonoBehaviour
 				gate[i].isKinematic = false;
 			}
 
-            GameObject emiter = Instantiate(explosionPrefab, explosionPoint.position, Quaternion.identity) as GameObject;
+            GameObject emiter = Instantiate(explosionPrefab, explosionPoint.position, Quaternion.identity);
 
             emiter.AddComponent<AudioSource>().clip = this.explosionFX;
 
