@@ -7,11 +7,8 @@ public class ScreenFader : MonoBehaviour
 	public float fadeSpeed = 1.5f;
 	
 	private Image image;
-	/// <summary>
-	/// Despite the names, both colours are white; only alpha differs, 0 versus 255.
-	/// </summary>
-	private Color32 colorWhite = new Color32(255, 255, 255, 0);   
-	private Color32 colorBlack = new Color32(255, 255, 255, 255);
+	private Color32 colorTransparent = new Color32(255, 255, 255, 0);   
+	private Color32 colorOpaque = new Color32(255, 255, 255, 255);
 	
 	private bool up = true;
 
@@ -21,7 +18,7 @@ public class ScreenFader : MonoBehaviour
 	{
 		image = GetComponent<Image>();
 
-		image.color = colorWhite;
+		image.color = colorTransparent;
 
 		// After showLogoDelay seconds the fade turns around and heads back toward transparent.
 		Invoke("ShowLogo", showLogoDelay);
@@ -36,11 +33,11 @@ public class ScreenFader : MonoBehaviour
     {
         if (up)
         {
-			image.color = Color.Lerp(image.color, colorBlack, fadeSpeed * Time.deltaTime);
+			image.color = Color.Lerp(image.color, colorOpaque, fadeSpeed * Time.deltaTime);
         }
         else
         {
-			image.color = Color.Lerp(image.color, colorWhite, fadeSpeed * Time.deltaTime);
+			image.color = Color.Lerp(image.color, colorTransparent, fadeSpeed * Time.deltaTime);
 			if (image.color.a <= 0.01f)
             {
                 // When no scene name is set, the logo just stays transparent.
