@@ -17,7 +17,7 @@ public class Cistern : MonoBehaviour {
     /// This static flag lets only the first cistern killed by damage raise the event and remove the
     /// taps; cisterns set off in a chain go through ExplosionDestruction instead.
     /// </summary>
-    private static bool isCanisterExplosion;
+    private static bool isCisternExplosion;
     public int hPTank;
     private AudioSource sound;
     private int currentHPTank;
@@ -26,7 +26,7 @@ public class Cistern : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        isCanisterExplosion = false;
+        isCisternExplosion = false;
         currentHPTank = hPTank;
         sound = GetComponent<AudioSource>();
     }
@@ -36,9 +36,9 @@ public class Cistern : MonoBehaviour {
         currentHPTank--;
         if (currentHPTank == 0 && !expl)
         {
-            if (!isCanisterExplosion)
+            if (!isCisternExplosion)
             {
-                isCanisterExplosion = true;
+                isCisternExplosion = true;
                 EventManager.instance.CisternExpl = true;
                 DestroingEvents();
             }

@@ -37,13 +37,13 @@ public class Ragdoll : MonoBehaviour
 		}
 	}
 
-	void OnCollisionEnter(Collision collider)
+	void OnCollisionEnter(Collision collision)
 	{
-		if (collider.transform.CompareTag("Car"))
+		if (collision.transform.CompareTag("Car"))
 		{
 			// Only a car moving faster than 5 units per second turns the body into a ragdoll, and
 			// the colliding car must have a Rigidbody.
-			if (collider.transform.GetComponent<Rigidbody>().velocity.magnitude > 5)
+			if (collision.transform.GetComponent<Rigidbody>().velocity.magnitude > 5)
 			{    
 				ActivateChildsRigidBody(ragdoll);
 				// 101 damage is dealt once the ragdoll is on.
